@@ -17,7 +17,6 @@ namespace Mirror
 
     public class NetworkBehaviour : MonoBehaviour
     {
-        const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
         public bool isLocalPlayer;
         Dictionary<FieldInfo, object> synced = new();
 
@@ -32,7 +31,7 @@ namespace Mirror
                 if (sync == null || Equals(old, value))
                     continue;
                 synced[f] = value;
-                GetType().GetMethod(sync.hook, All).Invoke(this, new[] { old, value });
+                Call(sync.hook, old, value);
             }
         }
     }

@@ -185,6 +185,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Component
     {
+        internal const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
         bool started;
 
         public static void RunFrame(float deltaTime)
@@ -217,7 +218,7 @@ namespace UnityEngine
 
         static List<T> Running<T>() => GameObject.scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
 
-        void Call(string method) => GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, null);
+        internal void Call(string method, params object[] args) => GetType().GetMethod(method, All)?.Invoke(this, args);
     }
 
     public class Rigidbody : Component
