@@ -44,6 +44,7 @@ public static class Scene
         shell.pTrail = new GameObject("Trail");
         shell.pBlastWave = new GameObject("BlastWave");
         var gun = player.AddComponent<Fire>();
+        gun.isLocalPlayer = true;
         gun.bullet = bullet;
         gun.point = Add("Point", camera, 0, 0.5f);
         spawner = Add("Spawner").AddComponent<cubetest>();

@@ -14,7 +14,7 @@ public class Fire : NetworkBehaviour
         _coolDownTime += Time.deltaTime;
         // The local cooldown and ammo count only filter input; the server keeps its own copies and
         // may still reject the shot.
-        if (Input.GetMouseButtonDown(0) && _coolDownTime >= 1f && _bulletNum > 0)
+        if (isLocalPlayer && Input.GetMouseButtonDown(0) && _coolDownTime >= 1f && _bulletNum > 0)
         {
             _coolDownTime = 0;
             _bulletNum = _bulletNum - 1;

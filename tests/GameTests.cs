@@ -54,6 +54,7 @@ public class GameTests
     [Fact]
     public void FireWithCooldown()
     {
+        Scene.camera.AddComponent<Fire>();
         Run("Mouse0", 45);
         Assert.Empty(Spawned("Bullet"));
         Run("", 10);
