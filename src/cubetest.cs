@@ -21,11 +21,11 @@ public class cubetest : MonoBehaviour
     /// </summary>
     public void btnServerRpc()
     {
-        GameObject b6=Instantiate(cube, transform.position, Quaternion.identity);
+        Instantiate(cube, transform.position, Quaternion.identity);
     }
     public void btnClientRpc()
     {
-        GameObject b6 = Instantiate(cube, transform.position, Quaternion.identity);
+        Instantiate(cube, transform.position, Quaternion.identity);
         
     }
     public void getbtn()
