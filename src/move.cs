@@ -52,7 +52,7 @@ public class move : NetworkBehaviour
     /// <summary>
     /// Called by hand from Start, not by the network.
     /// </summary>
-    public void OnNetworkDespawn()
+    public void SetupLocalPlayer()
     {
         if (isLocalPlayer)
         {
@@ -77,7 +77,7 @@ public class move : NetworkBehaviour
     void Start()
     {
         // Runs before PlayerCha is fetched; it only touches UI and the camera, so order is fine.
-        OnNetworkDespawn();
+        SetupLocalPlayer();
         PlayerCha = GetComponent<CharacterController>();
     }
 
